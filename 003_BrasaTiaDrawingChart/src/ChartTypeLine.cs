@@ -1,0 +1,35 @@
+using System.Collections;
+using System.Drawing;
+
+namespace BrasaTia.Drawing.Chart {
+	/// <summary>
+	/// Line chart; Calculate is not overridden, so lines stays empty unless a subclass fills it.
+	/// </summary>
+	public class ChartTypeLine:ChartType {
+		protected class line {
+			public Color color;
+			public PointF[] points;
+			public line(Color Color,PointF[] Points) {
+				color = Color;
+				points = Points;
+			}
+			public void Draw(Graphics Graphic) {
+				Graphic.DrawLines(CurrentPen(color),points);
+			}
+		}
+		protected ArrayList lines;
+		public ChartTypeLine(Chart Parent):base(Parent) {
+			lines = new ArrayList();
+		}
+		/// <summary>
+		/// Points fall on grid lines, not inside slots, so n points need n - 1 gaps.
+		/// </summary>
+		protected override int NumberOfGridLinesX() {
+			return parent.Series.MaximumSerieCount-1;
+		}		
+		protected override void DrawGraphics(Graphics Graphic) {
+			foreach (line single in lines)
+				single.Draw(Graphic);
+		}
+	}
+}
