@@ -4,7 +4,7 @@ using System.Collections;
 using System.Data.OleDb;
 using System.Security.Cryptography;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using System.Web.Mail;
 
 namespace TelreRo.HomeManager.BL
@@ -40,6 +40,8 @@ namespace TelreRo.HomeManager.BL
 				ZipOutputStream s = new ZipOutputStream(File.Create(this.Destination[0].ToString())) ;
 			
 				s.SetLevel(6); // 0 - store only to 9 - means best compression
+				// Entries keep the full paths that restore reads back, as older SharpZipLib kept them.
+				s.NameTransform = null;
 
 				foreach (string file in source)
 				{

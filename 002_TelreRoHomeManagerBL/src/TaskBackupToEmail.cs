@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using System.Web.Mail;
 
 namespace TelreRo.HomeManager.BL

@@ -12,6 +12,7 @@ namespace TelreRo.HomeManager.DAL
 		ByCategory,
 		ByLocation,
 		NotAssigned,
-		Search
+		Search,
+		All
 	}
 }

@@ -59,7 +59,7 @@ namespace TelreRo.HomeManager.DAL
 				// the caller owns it. A missing file yields the shared placeholder instead, which
 				// the caller must not dispose because other instances return the same object.
 				if (File.Exists(this.FileName))
-					return Image.FromFile(this.FileName);
+					return Image.FromFile(this.FileName.Replace('\\', Path.DirectorySeparatorChar));
 				else
 					return InvalidBitmapImage;
 			}
