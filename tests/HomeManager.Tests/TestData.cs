@@ -39,7 +39,7 @@ namespace TelreRo.HomeManager.Tests
 		{
 			string file = Path.Combine(NewFolder(), "HomeInvData.hdb");
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HomeInvData.hdb"), file);
-			Execute(file, sql);
+			if (sql.Length > 0) Execute(file, sql);
 			App.ResidenceId = 1;
 			AppConfiguration.FileName = file;
 			return file;
