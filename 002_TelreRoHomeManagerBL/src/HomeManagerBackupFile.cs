@@ -63,7 +63,8 @@ namespace TelreRo.HomeManager.BL
 				}			
 	
 				inputstream.Close() ;
-				return new FileInfo(dbfilename) ;
+				// No data file in the archive gives null, so that TaskRestore reports it.
+				return dbfilename.Length > 0 ? new FileInfo(dbfilename) : null ;
 			}
 		}
 

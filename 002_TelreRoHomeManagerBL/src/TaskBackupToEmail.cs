@@ -43,7 +43,7 @@ namespace TelreRo.HomeManager.BL
 
 			try
 			{
-				SmtpMail.SmtpServer = "mail.telrero.example";
+				SmtpMail.SmtpServer = System.Configuration.ConfigurationManager.AppSettings["SmtpServer"];
 				SmtpMail.Send(message);
 
 				Console.WriteLine ("Sent message to: " + this.EmailDestination[0] );

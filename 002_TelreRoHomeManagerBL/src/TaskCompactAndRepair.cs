@@ -31,7 +31,7 @@ namespace TelreRo.HomeManager.BL
 			
 			// Setup for Jet Comp
 			string	strAppDirToUse = Application.StartupPath ;
-			string	strJetCompPath = strAppDirToUse + "\\JetComp.exe" ;
+			string	strJetCompPath = Path.Combine(strAppDirToUse, "JetComp.exe") ;
 
 			bool	UseSecurity = false ;
 			bool	UseSystemDB = false ;

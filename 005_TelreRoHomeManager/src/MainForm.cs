@@ -22,6 +22,11 @@ namespace TelreRo.HomeManager
 		private System.Windows.Forms.MenuItem menuFile;
 		private System.Windows.Forms.MenuItem menuFileOpen;
 		private System.Windows.Forms.MenuItem menuFileSeparator;
+		private System.Windows.Forms.MenuItem menuFileBackup;
+		private System.Windows.Forms.MenuItem menuFileEmailBackup;
+		private System.Windows.Forms.MenuItem menuFileRestore;
+		private System.Windows.Forms.MenuItem menuFileCompact;
+		private System.Windows.Forms.MenuItem menuFileSeparator2;
 		private System.Windows.Forms.MenuItem menuFileExit;
 		private System.Windows.Forms.Panel panelTop;
 		private System.Windows.Forms.Label lblResidence;
@@ -35,6 +40,8 @@ namespace TelreRo.HomeManager
 		private TelreRo.HomeManager.AppraisalChartControl appraisalChart;
 		private TelreRo.HomeManager.UserControls.InventorySummaryListViewControl inventoryList;
 		private System.Windows.Forms.OpenFileDialog openFileDialog;
+		private System.Windows.Forms.SaveFileDialog saveBackupDialog;
+		private System.Windows.Forms.OpenFileDialog openBackupDialog;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -74,6 +81,11 @@ namespace TelreRo.HomeManager
 			this.menuFile = new System.Windows.Forms.MenuItem();
 			this.menuFileOpen = new System.Windows.Forms.MenuItem();
 			this.menuFileSeparator = new System.Windows.Forms.MenuItem();
+			this.menuFileBackup = new System.Windows.Forms.MenuItem();
+			this.menuFileEmailBackup = new System.Windows.Forms.MenuItem();
+			this.menuFileRestore = new System.Windows.Forms.MenuItem();
+			this.menuFileCompact = new System.Windows.Forms.MenuItem();
+			this.menuFileSeparator2 = new System.Windows.Forms.MenuItem();
 			this.menuFileExit = new System.Windows.Forms.MenuItem();
 			this.panelTop = new System.Windows.Forms.Panel();
 			this.lblResidence = new System.Windows.Forms.Label();
@@ -87,6 +99,8 @@ namespace TelreRo.HomeManager
 			this.appraisalChart = new TelreRo.HomeManager.AppraisalChartControl();
 			this.inventoryList = new TelreRo.HomeManager.UserControls.InventorySummaryListViewControl();
 			this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
+			this.saveBackupDialog = new System.Windows.Forms.SaveFileDialog();
+			this.openBackupDialog = new System.Windows.Forms.OpenFileDialog();
 			this.panelTop.SuspendLayout();
 			this.panelAppraisals.SuspendLayout();
 			this.SuspendLayout();
@@ -102,6 +116,11 @@ namespace TelreRo.HomeManager
 			this.menuFile.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					 this.menuFileOpen,
 																					 this.menuFileSeparator,
+																					 this.menuFileBackup,
+																					 this.menuFileEmailBackup,
+																					 this.menuFileRestore,
+																					 this.menuFileCompact,
+																					 this.menuFileSeparator2,
 																					 this.menuFileExit});
 			this.menuFile.Text = "&File";
 			// 
@@ -116,9 +135,38 @@ namespace TelreRo.HomeManager
 			this.menuFileSeparator.Index = 1;
 			this.menuFileSeparator.Text = "-";
 			// 
+			// menuFileBackup
+			// 
+			this.menuFileBackup.Index = 2;
+			this.menuFileBackup.Text = "&Backup...";
+			this.menuFileBackup.Click += new System.EventHandler(this.menuFileBackup_Click);
+			// 
+			// menuFileEmailBackup
+			// 
+			this.menuFileEmailBackup.Index = 3;
+			this.menuFileEmailBackup.Text = "&E-mail Backup...";
+			this.menuFileEmailBackup.Click += new System.EventHandler(this.menuFileEmailBackup_Click);
+			// 
+			// menuFileRestore
+			// 
+			this.menuFileRestore.Index = 4;
+			this.menuFileRestore.Text = "&Restore...";
+			this.menuFileRestore.Click += new System.EventHandler(this.menuFileRestore_Click);
+			// 
+			// menuFileCompact
+			// 
+			this.menuFileCompact.Index = 5;
+			this.menuFileCompact.Text = "&Compact and Repair";
+			this.menuFileCompact.Click += new System.EventHandler(this.menuFileCompact_Click);
+			// 
+			// menuFileSeparator2
+			// 
+			this.menuFileSeparator2.Index = 6;
+			this.menuFileSeparator2.Text = "-";
+			// 
 			// menuFileExit
 			// 
-			this.menuFileExit.Index = 2;
+			this.menuFileExit.Index = 7;
 			this.menuFileExit.Text = "E&xit";
 			this.menuFileExit.Click += new System.EventHandler(this.menuFileExit_Click);
 			// 
@@ -236,6 +284,15 @@ namespace TelreRo.HomeManager
 			this.openFileDialog.CheckFileExists = false;
 			this.openFileDialog.Filter = "Home Manager data files (*.hdb)|*.hdb";
 			// 
+			// saveBackupDialog
+			// 
+			this.saveBackupDialog.DefaultExt = "hbk";
+			this.saveBackupDialog.Filter = "Home Manager backup files (*.hbk)|*.hbk";
+			// 
+			// openBackupDialog
+			// 
+			this.openBackupDialog.Filter = "Home Manager backup files (*.hbk)|*.hbk|All files (*.*)|*.*";
+			// 
 			// MainForm
 			// 
 			this.ClientSize = new System.Drawing.Size(640, 448);
@@ -343,6 +400,84 @@ namespace TelreRo.HomeManager
 			{
 				MessageBox.Show(ex.Message, "Open", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
+		}
+
+		/// <summary>
+		/// Runs a File menu task and shows its failure's message.
+		/// </summary>
+		private void runTask(string title, MethodInvoker task)
+		{
+			try
+			{
+				this.Cursor = Cursors.WaitCursor;
+				task();
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+			finally
+			{
+				this.Cursor = Cursors.Default;
+			}
+		}
+
+		/// <summary>
+		/// Gives a backup the data file and the file of every asset picture.
+		/// </summary>
+		private static void addBackupSources(TaskBackup backup)
+		{
+			backup.DataFileName = AppConfiguration.FileName;
+			InventoryPictures pictures = new InventoryPictures(0);
+			for (int i = 0; i < pictures.Count; i++)
+			{
+				backup.Source.Add(((Picture)pictures[i]).FileName);
+			}
+		}
+
+		private void menuFileBackup_Click(object sender, System.EventArgs e)
+		{
+			if (this.saveBackupDialog.ShowDialog(this) != DialogResult.OK) return;
+			this.runTask("Backup", delegate
+			{
+				TaskBackup backup = new TaskBackup();
+				addBackupSources(backup);
+				backup.Destination.Add(this.saveBackupDialog.FileName);
+				backup.Execute();
+			});
+		}
+
+		private void menuFileEmailBackup_Click(object sender, System.EventArgs e)
+		{
+			string address = ask("E-mail Backup", "Send to:");
+			if (address == null || address.Length == 0) return;
+			this.runTask("E-mail Backup", delegate
+			{
+				TaskBackupToEmail backup = new TaskBackupToEmail();
+				addBackupSources(backup);
+				backup.EmailDestination.Add(address);
+				backup.Execute();
+			});
+		}
+
+		private void menuFileRestore_Click(object sender, System.EventArgs e)
+		{
+			if (this.openBackupDialog.ShowDialog(this) != DialogResult.OK) return;
+			this.runTask("Restore", delegate
+			{
+				TaskRestore restore = new TaskRestore(new HomeManagerBackupFile(new FileInfo(this.openBackupDialog.FileName)));
+				restore.Execute();
+				AppConfiguration.FileName = restore.RestoreNewDBFile.FullName;
+			});
+		}
+
+		private void menuFileCompact_Click(object sender, System.EventArgs e)
+		{
+			this.runTask("Compact and Repair", delegate
+			{
+				new TaskCompactAndRepair(AppConfiguration.FileName).Execute();
+				this.loadDataFile();
+			});
 		}
 
 		private void menuFileExit_Click(object sender, System.EventArgs e)
