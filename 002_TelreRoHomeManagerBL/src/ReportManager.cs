@@ -2,6 +2,7 @@ using TelreRo.HomeManager.DAL ;
 using System.Data ;
 using System.Diagnostics ;
 using System.ComponentModel ;
+using System.IO ;
 
 namespace TelreRo.HomeManager.BL
 {
@@ -52,7 +53,8 @@ namespace TelreRo.HomeManager.BL
 			catch (Win32Exception)
 			{
 				ProcessStartInfo info = new ProcessStartInfo("iexplore", temppath + "\\report.htm");
-				info.WorkingDirectory = @"C:\";
+				// The root of the report's drive: C:\ on Windows, / where there are no drives.
+				info.WorkingDirectory = Path.GetPathRoot(temppath);
 				Process.Start(info);
 			}
 		}

@@ -28,6 +28,11 @@ namespace TelreRo.HomeManager
 		private System.Windows.Forms.MenuItem menuFileCompact;
 		private System.Windows.Forms.MenuItem menuFileSeparator2;
 		private System.Windows.Forms.MenuItem menuFileExit;
+		private System.Windows.Forms.MenuItem menuReports;
+		private System.Windows.Forms.MenuItem menuReportsByCategory;
+		private System.Windows.Forms.MenuItem menuReportsByLocation;
+		private System.Windows.Forms.MenuItem menuReportsSeparator;
+		private System.Windows.Forms.MenuItem menuReportsPictures;
 		private System.Windows.Forms.Panel panelTop;
 		private System.Windows.Forms.Label lblResidence;
 		private System.Windows.Forms.ComboBox cmbResidence;
@@ -87,6 +92,11 @@ namespace TelreRo.HomeManager
 			this.menuFileCompact = new System.Windows.Forms.MenuItem();
 			this.menuFileSeparator2 = new System.Windows.Forms.MenuItem();
 			this.menuFileExit = new System.Windows.Forms.MenuItem();
+			this.menuReports = new System.Windows.Forms.MenuItem();
+			this.menuReportsByCategory = new System.Windows.Forms.MenuItem();
+			this.menuReportsByLocation = new System.Windows.Forms.MenuItem();
+			this.menuReportsSeparator = new System.Windows.Forms.MenuItem();
+			this.menuReportsPictures = new System.Windows.Forms.MenuItem();
 			this.panelTop = new System.Windows.Forms.Panel();
 			this.lblResidence = new System.Windows.Forms.Label();
 			this.cmbResidence = new System.Windows.Forms.ComboBox();
@@ -108,7 +118,8 @@ namespace TelreRo.HomeManager
 			// mainMenu
 			// 
 			this.mainMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																					 this.menuFile});
+																					 this.menuFile,
+																					 this.menuReports});
 			// 
 			// menuFile
 			// 
@@ -169,6 +180,39 @@ namespace TelreRo.HomeManager
 			this.menuFileExit.Index = 7;
 			this.menuFileExit.Text = "E&xit";
 			this.menuFileExit.Click += new System.EventHandler(this.menuFileExit_Click);
+			// 
+			// menuReports
+			// 
+			this.menuReports.Index = 1;
+			this.menuReports.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																						this.menuReportsByCategory,
+																						this.menuReportsByLocation,
+																						this.menuReportsSeparator,
+																						this.menuReportsPictures});
+			this.menuReports.Text = "&Reports";
+			// 
+			// menuReportsByCategory
+			// 
+			this.menuReportsByCategory.Index = 0;
+			this.menuReportsByCategory.Text = "By &Category";
+			this.menuReportsByCategory.Click += new System.EventHandler(this.menuReportsByCategory_Click);
+			// 
+			// menuReportsByLocation
+			// 
+			this.menuReportsByLocation.Index = 1;
+			this.menuReportsByLocation.Text = "By &Location";
+			this.menuReportsByLocation.Click += new System.EventHandler(this.menuReportsByLocation_Click);
+			// 
+			// menuReportsSeparator
+			// 
+			this.menuReportsSeparator.Index = 2;
+			this.menuReportsSeparator.Text = "-";
+			// 
+			// menuReportsPictures
+			// 
+			this.menuReportsPictures.Index = 3;
+			this.menuReportsPictures.Text = "Include &Pictures";
+			this.menuReportsPictures.Click += new System.EventHandler(this.menuReportsPictures_Click);
 			// 
 			// panelTop
 			// 
@@ -478,6 +522,35 @@ namespace TelreRo.HomeManager
 				new TaskCompactAndRepair(AppConfiguration.FileName).Execute();
 				this.loadDataFile();
 			});
+		}
+
+		/// <summary>
+		/// Writes the report of the inventory list's current filter and opens it.
+		/// </summary>
+		private void openReport(GroupBy groupBy)
+		{
+			this.runTask("Report", delegate
+			{
+				ReportManager report = new ReportManager();
+				report.FilterField = this.inventoryList.FilterMode;
+				report.FilterValue = this.inventoryList.SearchText;
+				report.OpenReport(groupBy, this.menuReportsPictures.Checked);
+			});
+		}
+
+		private void menuReportsByCategory_Click(object sender, System.EventArgs e)
+		{
+			this.openReport(GroupBy.Category);
+		}
+
+		private void menuReportsByLocation_Click(object sender, System.EventArgs e)
+		{
+			this.openReport(GroupBy.Location);
+		}
+
+		private void menuReportsPictures_Click(object sender, System.EventArgs e)
+		{
+			this.menuReportsPictures.Checked = !this.menuReportsPictures.Checked;
 		}
 
 		private void menuFileExit_Click(object sender, System.EventArgs e)
