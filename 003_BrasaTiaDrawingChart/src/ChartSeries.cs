@@ -50,13 +50,13 @@ namespace BrasaTia.Drawing.Chart
 
 
 		/// <summary>
-		/// Sums the signed values of all series, so negatives subtract: 3 and -1 give 2.
+		/// Sums the absolute values of all series: 3 and -1 give 4.
 		/// </summary>
 		public float TotalAbsValue()
 		{
 			float Result=0;
 			foreach (ChartSerie s in items)
-				foreach (ChartValue cv in s.Items) Result+=cv.Value;
+				foreach (ChartValue cv in s.Items) Result+=Math.Abs(cv.Value);
 			return Result;
 
 		}
@@ -308,12 +308,12 @@ namespace BrasaTia.Drawing.Chart
 
 
 		/// <summary>
-		/// Sums signed values: 3 and -1 give 2.
+		/// Sums absolute values: 3 and -1 give 4.
 		/// </summary>
 		public float TotalAbsValue()
 		{
 			float Result=0;
-			foreach (ChartValue cv in items) Result+=cv.Value;
+			foreach (ChartValue cv in items) Result+=Math.Abs(cv.Value);
 			return Result;
 
 		}

@@ -70,6 +70,33 @@ namespace BrasaTia.Drawing.Chart {
 		}
 		protected virtual void Calculate(Graphics Graphic) {
 		}
+		/// <summary>
+		/// Points of each series on the X grid lines, n values on n - 1 gaps. Plain points stand at
+		/// their value on GetNiceMax of the largest one; stacked points at the running sum of the
+		/// series so far on GetNiceMax of the largest stacked total; on the percentage axis at that
+		/// sum's share of its column's stacked total.
+		/// </summary>
+		protected PointF[][] CalculatePoints(bool stacked) {
+			ChartSeries series = parent.Series;
+			float min;
+			float max;
+			if (!(stacked ? series.MinMaxStackedValue(out min,out max) : series.MinMaxValue(out min,out max))) return new PointF[0][];
+			max = IsPercentage() ? 1 : GetNiceMax(max);
+			float step = GraphWidth / Math.Max(series.MaximumSerieCount-1,1);
+			float[] sums = new float[series.MaximumSerieCount];
+			PointF[][] points = new PointF[series.Items.Count][];
+			for (int s = 0;s<series.Items.Count;s++) {
+				ChartSerie serie = series.Items[s];
+				points[s] = new PointF[serie.Items.Count];
+				for (int i = 0;i<serie.Items.Count;i++) {
+					float value = serie.Items[i].Value;
+					if (stacked) value = sums[i] += value;
+					if (IsPercentage()) value /= series.StackedValue(i);
+					points[s][i] = new PointF(LeftMargin + i*step,GraphBottom - value*GraphHeigth/max);
+				}
+			}
+			return points;
+		}
 		protected void SetScale(SizeF size,Graphics Graphic) {
 			Graphic.ResetTransform();
 			// Maps the pad onto the target size, so margins are pad units, not pixels.

@@ -22,9 +22,6 @@ namespace BrasaTia.Drawing.Chart {
 				Graphic.DrawPolygon(CurrentPen(color),points);
 			}
 		}
-		/// <summary>
-		/// Nothing here fills areas, so the chart shows only background, labels and grid.
-		/// </summary>
 		protected ArrayList areas;
 		public ChartTypeArea(Chart Parent):base(Parent) {
 			areas = new ArrayList();
@@ -32,6 +29,29 @@ namespace BrasaTia.Drawing.Chart {
 		/// <summary>
 		/// Points sit on grid lines, so n points give n - 1 intervals.
 		/// </summary>
+		protected override void Calculate(Graphics Graphic) {
+			AddAreas(CalculatePoints(false),false);
+		}
+		/// <summary>
+		/// Closes each series' points down to the bottom of the plot, or when stacked to the
+		/// series below it.
+		/// </summary>
+		protected void AddAreas(PointF[][] points,bool stacked) {
+			for (int s = 0;s<points.Length;s++) {
+				if (points[s].Length == 0) continue;
+				ArrayList polygon = new ArrayList(points[s]);
+				if (stacked && s > 0) {
+					PointF[] below = (PointF[])points[s-1].Clone();
+					System.Array.Reverse(below);
+					polygon.AddRange(below);
+				}
+				else {
+					polygon.Add(new PointF(points[s][points[s].Length-1].X,GraphBottom));
+					polygon.Add(new PointF(points[s][0].X,GraphBottom));
+				}
+				areas.Add(new area(parent.Series.Items[s].BackColor,(PointF[])polygon.ToArray(typeof(PointF))));
+			}
+		}
 		protected override int NumberOfGridLinesX() {
 			return parent.Series.MaximumSerieCount-1;
 		}

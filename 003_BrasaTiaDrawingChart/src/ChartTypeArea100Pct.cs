@@ -8,6 +8,12 @@ namespace BrasaTia.Drawing.Chart {
 		protected override bool IsPercentage() {
 			return true;
 		}
+		/// <summary>
+		/// Each series stands on the one before it and is filled down to it.
+		/// </summary>
+		protected override void Calculate(System.Drawing.Graphics Graphic) {
+			AddAreas(CalculatePoints(true),true);
+		}
 		protected override void DrawGraphics(System.Drawing.Graphics Graphic) {
 			foreach (area single in areas)
 				single.Draw(Graphic);

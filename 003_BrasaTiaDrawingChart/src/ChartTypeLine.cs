@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace BrasaTia.Drawing.Chart {
 	/// <summary>
-	/// Line chart; Calculate is not overridden, so lines stays empty unless a subclass fills it.
+	/// Line chart: a line in the series colour through each series' values.
 	/// </summary>
 	public class ChartTypeLine:ChartType {
 		protected class line {
@@ -24,6 +24,13 @@ namespace BrasaTia.Drawing.Chart {
 		/// <summary>
 		/// Points fall on grid lines, not inside slots, so n points need n - 1 gaps.
 		/// </summary>
+		protected override void Calculate(Graphics Graphic) {
+			AddLines(CalculatePoints(false));
+		}
+		protected void AddLines(PointF[][] points) {
+			for (int s = 0;s<points.Length;s++)
+				lines.Add(new line(parent.Series.Items[s].BackColor,points[s]));
+		}
 		protected override int NumberOfGridLinesX() {
 			return parent.Series.MaximumSerieCount-1;
 		}		

@@ -8,6 +8,12 @@ namespace BrasaTia.Drawing.Chart {
 		protected override bool IsPercentage() {
 			return true;
 		}
+		/// <summary>
+		/// Each series stands on the ones before it.
+		/// </summary>
+		protected override void Calculate(System.Drawing.Graphics Graphic) {
+			AddLines(CalculatePoints(true));
+		}
 		protected override void DrawGraphics(System.Drawing.Graphics Graphic) {
 			foreach (line single in lines)
 				single.Draw(Graphic);
