@@ -435,19 +435,15 @@ namespace TelreRo.HomeManager
 		private void menuFileOpen_Click(object sender, System.EventArgs e)
 		{
 			if (this.openFileDialog.ShowDialog(this) != DialogResult.OK) return;
-			try
+			this.runTask("Open", delegate
 			{
 				Program.PrepareDataFile(this.openFileDialog.FileName);
 				AppConfiguration.FileName = this.openFileDialog.FileName;
-			}
-			catch (Exception ex)
-			{
-				MessageBox.Show(ex.Message, "Open", MessageBoxButtons.OK, MessageBoxIcon.Error);
-			}
+			});
 		}
 
 		/// <summary>
-		/// Runs a File menu task and shows its failure's message.
+		/// Runs a menu task and shows its failure's message.
 		/// </summary>
 		private void runTask(string title, MethodInvoker task)
 		{
