@@ -118,10 +118,11 @@ namespace BrasaTia.Drawing.Chart {
 		protected float GetNiceMax(float max) {
 			float niceValue;
 			float mult = 1;
+			// Zero or a negative max would never reach 0.1..1 below, so it takes the scale of 1.
+			if (max <= 0) max = 1;
 			// The 1% headroom keeps the highest value from touching the top edge.
 			max *= 1.01f;
-			// Brings max into 0.1..1 and keeps the power of ten in mult; zero or a negative max
-			// never gets there.
+			// Brings max into 0.1..1 and keeps the power of ten in mult.
 			while (max > 1.0 || max < 0.1) 
 				if (max > 1) {
 					max /= 10;

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Threading.Tasks;
 using BrasaTia.Drawing.Chart;
 using Xunit;
 
@@ -95,6 +96,14 @@ namespace TelreRo.HomeManager.Tests
 			Assert.Equal("Red", colorNear(bar, 525, 600));
 			Assert.Equal("none", colorNear(bar, 525, 400));
 			Assert.Equal("Blue", colorNear(draw(ChartTypes.BarStacked, new float[] {10, 20, 30}, new float[] {5, 5, 5}), 525, 450));
+		}
+
+		[Fact]
+		public async Task BarChartOfZeroValuesFinishesDrawing()
+		{
+			// A largest value of 0 has no power of ten to scale by; the chart must still return.
+			Task<Bitmap> drawing = Task.Run(() => draw(ChartTypes.Bar, new float[] {0, 0, 0}));
+			Assert.Same(drawing, await Task.WhenAny(drawing, Task.Delay(TimeSpan.FromSeconds(20))));
 		}
 	}
 }
