@@ -26,7 +26,11 @@ namespace TelreRo.HomeManager.BL
 		public float SchemaVersion
 		{
 			get { return Convert.ToSingle(this.dsschemaversion.Tables[0].Rows[0]["spValue"] , System.Globalization.CultureInfo.InvariantCulture) ; }
-			set { this.schemaversion = value ;}
+			set
+			{
+				this.schemaversion = value ;
+				this.dsschemaversion.Tables[0].Rows[0]["spValue"] = this.schemaversion.ToString(System.Globalization.CultureInfo.InvariantCulture) ;
+			}
 		}
 
 		public void Dispose() 

@@ -48,21 +48,19 @@ namespace TelreRo.HomeManager.BL
 		{
 			get 
 			{
-				ZipInputStream inputstream = new ZipInputStream(File.OpenRead(this.BackupFile.FullName)) ;
-
-
 				ZipEntry entry ;
 				string dbfilename = String.Empty ;
-				// Keep getting the next file entry...
-				while (( entry = inputstream.GetNextEntry() ) != null)
+				using (ZipInputStream inputstream = new ZipInputStream(File.OpenRead(this.BackupFile.FullName)))
 				{
-					if (entry.Name.ToUpper().EndsWith("HDB"))
+					// Keep getting the next file entry...
+					while (( entry = inputstream.GetNextEntry() ) != null)
 					{
-						dbfilename = entry.Name ;
+						if (entry.Name.ToUpper().EndsWith("HDB"))
+						{
+							dbfilename = entry.Name ;
+						}
 					}
-				}			
-	
-				inputstream.Close() ;
+				}
 				// No data file in the archive gives null, so that TaskRestore reports it.
 				return dbfilename.Length > 0 ? new FileInfo(dbfilename) : null ;
 			}
@@ -72,19 +70,19 @@ namespace TelreRo.HomeManager.BL
 		{
 			get 
 			{
-				ZipInputStream inputstream = new ZipInputStream(File.OpenRead(this.BackupFile.FullName)) ;
-
 				ZipEntry entry ;
 
 				string picturedirectoryname = String.Empty ;
-				while (( entry = inputstream.GetNextEntry()) != null)
+				using (ZipInputStream inputstream = new ZipInputStream(File.OpenRead(this.BackupFile.FullName)))
 				{
-					if (!entry.Name.ToUpper().EndsWith("HDB"))
+					while (( entry = inputstream.GetNextEntry()) != null)
 					{
-						picturedirectoryname = entry.Name ;
+						if (!entry.Name.ToUpper().EndsWith("HDB"))
+						{
+							picturedirectoryname = entry.Name ;
+						}
 					}
 				}
-				inputstream.Close() ;
 
 				if (picturedirectoryname != String.Empty)
 				{

@@ -41,21 +41,24 @@ namespace TelreRo.HomeManager.BL
 		{
 			CreateReport(groupByField, includePictures) ;
 
-			Process process = new Process() ;
-
-			process.StartInfo.UseShellExecute = true ;
-			process.StartInfo.FileName = temppath + "\\report.htm" ;
-
-			try
+			using (Process process = new Process())
 			{
-				process.Start() ;
-			}
-			catch (Win32Exception)
-			{
-				ProcessStartInfo info = new ProcessStartInfo("iexplore", temppath + "\\report.htm");
-				// The root of the report's drive: C:\ on Windows, / where there are no drives.
-				info.WorkingDirectory = Path.GetPathRoot(temppath);
-				Process.Start(info);
+				process.StartInfo.UseShellExecute = true ;
+				process.StartInfo.FileName = temppath + "\\report.htm" ;
+
+				try
+				{
+					process.Start() ;
+				}
+				catch (Win32Exception)
+				{
+					ProcessStartInfo info = new ProcessStartInfo("iexplore", temppath + "\\report.htm");
+					// The root of the report's drive: C:\ on Windows, / where there are no drives.
+					info.WorkingDirectory = Path.GetPathRoot(temppath);
+					using (Process.Start(info))
+					{
+					}
+				}
 			}
 		}
 

@@ -37,36 +37,38 @@ namespace TelreRo.HomeManager.BL
 			
 				Crc32 crc32 = new Crc32();
 
-				ZipOutputStream s = new ZipOutputStream(File.Create(this.Destination[0].ToString())) ;
-			
-				s.SetLevel(6); // 0 - store only to 9 - means best compression
-				// Entries keep the full paths that restore reads back, as older SharpZipLib kept them.
-				s.NameTransform = null;
-
-				foreach (string file in source)
+				using (ZipOutputStream s = new ZipOutputStream(File.Create(this.Destination[0].ToString())))
 				{
-					if (File.Exists(file))
+					s.SetLevel(6); // 0 - store only to 9 - means best compression
+					// Entries keep the full paths that restore reads back, as older SharpZipLib kept them.
+					s.NameTransform = null;
+
+					foreach (string file in source)
 					{
-						FileStream fs = File.OpenRead(file) ;
+						if (File.Exists(file))
+						{
+							byte[]  buffer ;
+							ZipEntry entry ;
+							using (FileStream fs = File.OpenRead(file))
+							{
+								buffer = new byte[fs.Length]  ;
+								fs.Read(buffer, 0 ,buffer.Length) ;
 
-						byte[]  buffer = new byte[fs.Length]  ;
-						fs.Read(buffer, 0 ,buffer.Length) ;
+								entry	= new ZipEntry(file) ;
+								entry.DateTime	= DateTime.Now ;
+								entry.Size		= fs.Length ;
+							}
 
-						ZipEntry entry	= new ZipEntry(file) ;
-						entry.DateTime	= DateTime.Now ;
-						entry.Size		= fs.Length ;
-						fs.Close() ;
-
-						crc32.Reset();
-						crc32.Update (buffer) ;
-						entry.Crc		= crc32.Value ;
-						s.PutNextEntry(entry) ;
-						s.Write (buffer, 0, buffer.Length) ;
+							crc32.Reset();
+							crc32.Update (buffer) ;
+							entry.Crc		= crc32.Value ;
+							s.PutNextEntry(entry) ;
+							s.Write (buffer, 0, buffer.Length) ;
+						}
 					}
-				}
 
-				s.Finish();
-				s.Close(); 
+					s.Finish();
+				}
 
 				Console.WriteLine ("Created file at: " + Destination[0] );
 			}

@@ -76,11 +76,12 @@ namespace TelreRo.HomeManager.BL
 			psiJetCompParameters.FileName =  strJetCompPath;
 			psiJetCompParameters.Arguments =  strCommand;
 
-			Process prcJetComp =  Process.Start(psiJetCompParameters);
-			prcJetComp.WaitForExit();
-			if (prcJetComp.ExitCode != 0)
-				throw new ApplicationException( "Unsuccessful attempt to compact and repair database" ) ;
-			prcJetComp.Close();
+			using (Process prcJetComp =  Process.Start(psiJetCompParameters))
+			{
+				prcJetComp.WaitForExit();
+				if (prcJetComp.ExitCode != 0)
+					throw new ApplicationException( "Unsuccessful attempt to compact and repair database" ) ;
+			}
 
 			
 				

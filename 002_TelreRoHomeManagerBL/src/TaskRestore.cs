@@ -83,43 +83,13 @@ namespace TelreRo.HomeManager.BL
 			}
 
 
-			Directory.CreateDirectory(this.RestoreNewDBFile.DirectoryName) ;
-
-			FileStream outputstream = File.Create(this.RestoreNewDBFile.FullName) ;
-			int bytesread = 2048;
-			byte[] buffer = new byte[2048] ;
-			while (true)
+			try
 			{
-				bytesread = inputstream.Read(buffer, 0 , buffer.Length) ;
+				Directory.CreateDirectory(this.RestoreNewDBFile.DirectoryName) ;
 
-				if (bytesread <= 0)
+				using (FileStream outputstream = File.Create(this.RestoreNewDBFile.FullName))
 				{
-					break;
-				}
-
-				outputstream.Write(buffer, 0 , bytesread) ;
-			}
-			outputstream.Close() ;
-
-			inputstream.Close() ;
-		}
-
-		private void RestorePicturesToDirectory()
-		{
-			Directory.CreateDirectory(this.RestorePictureDirectory.FullName) ;
-						
-			ZipInputStream inputstream = new ZipInputStream(File.OpenRead(source.BackupFile.FullName)) ;
-			// Get the next entry from the inputstream (ie readl the zip)
-			ZipEntry entry = inputstream.GetNextEntry() ;
-			// Loop while we have entries
-			while (entry != null)
-			{
-				if (!entry.Name.ToUpper().EndsWith("HDB")) // Extract all files that arent the hdb file.
-				{
-					FileInfo fileinfo = new FileInfo(entry.Name);
-					FileStream outputstream = File.Create(this.RestorePictureDirectory.FullName + @"\" + fileinfo.Name); 
-				
-					int bytesread = 2048 ;
+					int bytesread = 2048;
 					byte[] buffer = new byte[2048] ;
 					while (true)
 					{
@@ -127,18 +97,54 @@ namespace TelreRo.HomeManager.BL
 
 						if (bytesread <= 0)
 						{
-							break ;
+							break;
 						}
 
 						outputstream.Write(buffer, 0 , bytesread) ;
 					}
-					outputstream.Close() ;
 				}
-
-				entry = inputstream.GetNextEntry() ;
 			}
+			finally
+			{
+				inputstream.Close() ;
+			}
+		}
 
-			inputstream.Close() ;
+		private void RestorePicturesToDirectory()
+		{
+			Directory.CreateDirectory(this.RestorePictureDirectory.FullName) ;
+						
+			using (ZipInputStream inputstream = new ZipInputStream(File.OpenRead(source.BackupFile.FullName)))
+			{
+				// Get the next entry from the inputstream (ie readl the zip)
+				ZipEntry entry = inputstream.GetNextEntry() ;
+				// Loop while we have entries
+				while (entry != null)
+				{
+					if (!entry.Name.ToUpper().EndsWith("HDB")) // Extract all files that arent the hdb file.
+					{
+						FileInfo fileinfo = new FileInfo(entry.Name);
+						using (FileStream outputstream = File.Create(this.RestorePictureDirectory.FullName + @"\" + fileinfo.Name))
+						{
+							int bytesread = 2048 ;
+							byte[] buffer = new byte[2048] ;
+							while (true)
+							{
+								bytesread = inputstream.Read(buffer, 0 , buffer.Length) ;
+
+								if (bytesread <= 0)
+								{
+									break ;
+								}
+
+								outputstream.Write(buffer, 0 , bytesread) ;
+							}
+						}
+					}
+
+					entry = inputstream.GetNextEntry() ;
+				}
+			}
 		}
 
 		private void UpdatePictureFilePathsToRestoredDirectory()
