@@ -113,7 +113,7 @@ namespace TelreRo.HomeManager.BL
 			base.OnRemoveComplete (index, value);
 		}
 
-		public void  CopyTo(RepairItem[]  array, int index)
+		public void  CopyTo(AppraisalItem[]  array, int index)
 		{
 			this.List.CopyTo(array, index);
 		}
@@ -146,9 +146,9 @@ namespace TelreRo.HomeManager.BL
 
 		public void  Insert(int index, AppraisalItem value)
 		{
+			// Add writes the row; the item then moves from the end of the list to index.
+			this.InnerList.RemoveAt(this.Add(value)) ;
 			this.List.Insert(index, value);
-
-			throw new NotSupportedException("Insert is not supported");
 		}
 
 		public void Remove(AppraisalItem value)
@@ -200,6 +200,8 @@ namespace TelreRo.HomeManager.BL
 			dr["AppraisalAmount"] = value.AppraisalAmount ;
 			
 			this.appraisallistdataset.Tables[0].Rows.Add(dr) ;
+			// From now on the item reads and writes the row that Save writes.
+			value.drappraisalitem = dr ;
 
 			return this.List.Add(value);			
 		}
@@ -221,7 +223,7 @@ namespace TelreRo.HomeManager.BL
 
 	public class AppraisalItem
 	{
-		private DataRow drappraisalitem ;
+		internal DataRow drappraisalitem ;
 		
 		public AppraisalItem(DataRow dr) 
 		{

@@ -10,7 +10,7 @@ namespace TelreRo.HomeManager.BL
 	/// </summary>
 	public class InventorySummaryItem
 	{
-		private DataRow drinventorysummaryitem;
+		internal DataRow drinventorysummaryitem;
 
 		public InventorySummaryItem (DataRow dr)
 		{

@@ -128,7 +128,7 @@ namespace TelreRo.HomeManager.BL
 		}
 
 		#region List Implementation Methods
-		public void CopyTo(RepairItem[] array, int index) 
+		public void CopyTo(InventorySummaryItem[] array, int index) 
 		{
 			((ICollection)this.List).CopyTo(array, index);
 		}
@@ -151,6 +151,8 @@ namespace TelreRo.HomeManager.BL
 
 		public void Insert(int index, InventorySummaryItem value) 
 		{
+			// Add writes the row; the item then moves from the end of the list to index.
+			this.InnerList.RemoveAt(this.Add(value));
 			this.List.Insert(index, (object) value);
 		}
 
@@ -198,6 +200,8 @@ namespace TelreRo.HomeManager.BL
 			newrow["Description"] = value.Description;
 			newrow["Location"] = value.Location;
 			inventorylistdataset.Tables[0].Rows.Add(newrow);
+			// From now on the item reads and writes the row that Save writes.
+			value.drinventorysummaryitem = newrow;
 
 			// Return the item to the list.
 			return this.List.Add((object) value);

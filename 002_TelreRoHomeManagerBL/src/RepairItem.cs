@@ -10,7 +10,7 @@ namespace TelreRo.HomeManager.BL
 	/// </summary>
 	public class RepairItem
 	{
-		private DataRow drrepairitem;
+		internal DataRow drrepairitem;
 
 		public RepairItem (DataRow dr)
 		{

@@ -155,6 +155,8 @@ namespace TelreRo.HomeManager.BL
 
 		public void Insert(int index, RepairItem value) 
 		{
+			// Add writes the row; the item then moves from the end of the list to index.
+			this.InnerList.RemoveAt(this.Add(value));
 			this.List.Insert(index, (object) value);
 		}
 
@@ -196,7 +198,7 @@ namespace TelreRo.HomeManager.BL
 			}
 			
 			// If call is logged that does not pertain to an asset we cannot process it...
-			if(value.AssetId.Equals(null))
+			if(value.drrepairitem["Asset_ID"] == DBNull.Value)
 				throw new InvalidOperationException("Unable to add Repair Item with missing AssetID");
 
 			// Create a new datarow and add these values...
@@ -212,6 +214,8 @@ namespace TelreRo.HomeManager.BL
 			newrow["LaborCost"] = value.LaborCost;
 			newrow["MaterialCost"] = value.MaterialCost;
 			repairlogdataset.Tables[0].Rows.Add(newrow);
+			// From now on the item reads and writes the row that Save writes.
+			value.drrepairitem = newrow;
 			
 			// Return the item to the list.
 			return this.List.Add((object) value);

@@ -109,7 +109,7 @@ namespace TelreRo.HomeManager.BL
 		}
 
 		#region List Implementation Methods
-		public void CopyTo(RepairItem[] array, int index) 
+		public void CopyTo(Residence[] array, int index) 
 		{
 			((ICollection)this.List).CopyTo(array, index);
 		}
@@ -130,7 +130,7 @@ namespace TelreRo.HomeManager.BL
 			set { this.List[index] = value; }
 		}
 
-		public void Insert(int index, RepairItem value) 
+		public void Insert(int index, Residence value) 
 		{
 			this.List.Insert(index, value);
 		}

@@ -17,7 +17,7 @@ namespace TelreRo.HomeManager.DAL
 			this.updatecommand = "UPDATE tblAppraisal SET AppraisalDate = ?, AppraisalAmount = ? WHERE AppraisalID = ?";
 			this.updatecolumns = new string[] {"AppraisalDate", "AppraisalAmount", "AppraisalID"};
 			this.deletecommand = "DELETE FROM tblAppraisal WHERE AppraisalID = ?";
-			this.keycolumn = "AppraisalID";
+			this.SetKey("AppraisalID");
 		}
 	}
 }

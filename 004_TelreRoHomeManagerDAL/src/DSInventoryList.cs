@@ -26,7 +26,7 @@ namespace TelreRo.HomeManager.DAL
 			this.updatecommand = "UPDATE tblAssets SET Description = ?, Location_ID = (SELECT LocationID FROM tblLocation WHERE Description = ?) WHERE AssetID = ?";
 			this.updatecolumns = new string[] {"Description", "Location", "AssetID"};
 			this.deletecommand = "DELETE FROM tblAssets WHERE AssetID = ?";
-			this.keycolumn = "AssetID";
+			this.SetKey("AssetID");
 		}
 
 		/// <summary>

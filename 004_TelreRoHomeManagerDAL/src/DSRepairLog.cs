@@ -29,7 +29,7 @@ namespace TelreRo.HomeManager.DAL
 			this.updatecommand = "UPDATE tblRepairs SET ProblemDate = ?, RepairDate = ?, Problem = ?, Solution = ?, Materials = ?, MaterialCost = ?, LaborCost = ? WHERE RepairID = ?";
 			this.updatecolumns = new string[] {"ProblemDate", "RepairDate", "Problem", "Solution", "Materials", "MaterialCost", "LaborCost", "RepairID"};
 			this.deletecommand = "DELETE FROM tblRepairs WHERE RepairID = ?";
-			this.keycolumn = "RepairID";
+			this.SetKey("RepairID");
 		}
 	}
 }

@@ -53,8 +53,21 @@ namespace TelreRo.HomeManager.DAL
 		}
 
 		/// <summary>
-		/// Writes the changed rows of dataSet's first table, then accepts its changes. A row state
-		/// with no command set here is left alone.
+		/// Names the key column of Tables[0]. A new row takes -1, -2 and so on, so that it can be
+		/// found and compared before Save gives it the number that the data file gave it.
+		/// </summary>
+		protected void SetKey(string column)
+		{
+			this.keycolumn = column;
+			DataColumn key = this.Tables[0].Columns[column];
+			key.AutoIncrement = true;
+			key.AutoIncrementSeed = -1;
+			key.AutoIncrementStep = -1;
+		}
+
+		/// <summary>
+		/// Writes the changed rows of dataSet's first table, an inserted row taking its new key, then
+		/// accepts its changes. A row state with no command set here is left alone.
 		/// </summary>
 		public void Save(DataSet dataSet)
 		{
@@ -65,7 +78,10 @@ namespace TelreRo.HomeManager.DAL
 				foreach (DataRow row in dataSet.Tables[0].Rows)
 				{
 					if (row.RowState == DataRowState.Added && this.insertcommand != null)
+					{
 						this.execute(connection, this.insertcommand, row, DataRowVersion.Current, this.insertcolumns);
+						row[this.keycolumn] = new OleDbCommand("SELECT @@IDENTITY", connection).ExecuteScalar();
+					}
 					else if (row.RowState == DataRowState.Modified && this.updatecommand != null)
 						this.execute(connection, this.updatecommand, row, DataRowVersion.Current, this.updatecolumns);
 					else if (row.RowState == DataRowState.Deleted && this.deletecommand != null)

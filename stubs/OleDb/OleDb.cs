@@ -116,6 +116,14 @@ namespace System.Data.OleDb
 			}
 		}
 
+		public object ExecuteScalar()
+		{
+			using (SqliteCommand command = this.BuildCommand())
+			{
+				return command.ExecuteScalar();
+			}
+		}
+
 		public OleDbDataReader ExecuteReader()
 		{
 			return new OleDbDataReader(this.BuildCommand().ExecuteReader());
@@ -137,6 +145,8 @@ namespace System.Data.OleDb
 			{
 				sql = Regex.Replace(sql, @"\b" + update.Groups[1].Value + @"\.", string.Empty);
 			}
+			// Jet's @@IDENTITY is the key of the connection's last insert.
+			sql = sql.Replace("@@IDENTITY", "last_insert_rowid()");
 			SqliteCommand command = new SqliteCommand(sql, this.connection.connection);
 			foreach (OleDbParameter parameter in this.parameters)
 			{

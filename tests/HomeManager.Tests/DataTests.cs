@@ -39,8 +39,15 @@ namespace TelreRo.HomeManager.Tests
 			InventoryCollection inventory = new InventoryCollection();
 			InventorySummaryItem sofa = new InventorySummaryItem();
 			sofa.Description = "Sofa";
-			sofa.Location = "Garage";
+			sofa.Location = "Kitchen";
 			inventory.Add(sofa);
+			sofa.Location = "Garage";
+			InventorySummaryItem bench = new InventorySummaryItem();
+			inventory.Insert(0, bench);
+			inventory.Remove(bench);
+			InventorySummaryItem[] copy = new InventorySummaryItem[inventory.Count];
+			inventory.CopyTo(copy, 0);
+			Assert.Same(sofa, copy[4]);
 			inventory.CommitChangesToDatabase();
 			Assert.Equal("Hammer@Garage,Sofa@Garage", descriptions(new InventoryCollection(FormFilterMode.ByLocation, "Garage")));
 
@@ -58,8 +65,18 @@ namespace TelreRo.HomeManager.Tests
 			Assert.Equal(2, appraisals.Count);
 			AppraisalItem item = new AppraisalItem();
 			item.AppraisalDate = new DateTime(2024, 3, 1);
-			item.AppraisalAmount = 200000.5m;
+			item.AppraisalAmount = 1;
 			appraisals.Add(item);
+			item.AppraisalAmount = 200000.5m;
+			AppraisalItem later = new AppraisalItem();
+			later.AppraisalDate = new DateTime(2025, 1, 1);
+			later.AppraisalAmount = 1;
+			appraisals.Insert(0, later);
+			Assert.Equal(1, appraisals.IndexOf(appraisals[1]));
+			appraisals.Remove(later);
+			AppraisalItem[] copy = new AppraisalItem[3];
+			appraisals.CopyTo(copy, 0);
+			Assert.Same(item, copy[2]);
 			appraisals.CommitChangesToDatabase();
 
 			appraisals = new AppraisalCollection();
@@ -86,9 +103,16 @@ namespace TelreRo.HomeManager.Tests
 			RepairItem repair = new RepairItem();
 			repair.AssetId = 1;
 			repair.RepairDate = new DateTime(2024, 1, 2);
-			repair.Problem = "Broken leg";
 			repair.LaborCost = 25.5m;
-			repairs.Add(repair);
+			repairs.Insert(0, repair);
+			repair.Problem = "Broken leg";
+			RepairItem unassigned = new RepairItem();
+			unassigned.RepairDate = repair.RepairDate;
+			Assert.Throws<InvalidOperationException>(() => repairs.Add(unassigned));
+			unassigned.AssetId = 1;
+			repairs.Add(unassigned);
+			repairs.CommitChangesToDatabase();
+			repairs.Remove(unassigned);
 			repairs.CommitChangesToDatabase();
 
 			repairs = new RepairLogCollection(1);
@@ -111,6 +135,10 @@ namespace TelreRo.HomeManager.Tests
 			Assert.Equal(2, residences.Count);
 			residences[1].City = "Springfield";
 			residences.CommitChangesToDatabase();
+			residences.Insert(0, new ResidenceCollection()[1]);
+			Residence[] copy = new Residence[3];
+			residences.CopyTo(copy, 0);
+			Assert.Equal("Springfield", copy[0].City);
 			Assert.Equal("Springfield", new ResidenceCollection()[1].City);
 			Assert.Equal("My Home", new ResidenceCollection()[0].HomeDescription);
 		}
