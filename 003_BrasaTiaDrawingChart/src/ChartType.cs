@@ -168,7 +168,6 @@ namespace BrasaTia.Drawing.Chart {
 			float yOffset = Convert.ToSingle(GraphHeigth / 10);
 			float y = Convert.ToSingle(TopMargin);
 			Brush brush = CurrentBrush(parent.CategoryY.ForeColor);
-			// A new Font on each call is never disposed.
 			Font font = new Font("Arial",9);
 			int number = 100;
 			for (int i = 0;i<=10;i++) {
@@ -179,6 +178,7 @@ namespace BrasaTia.Drawing.Chart {
 				y += yOffset;
 				number -= 10;
 			}
+			font.Dispose();
 		}
 		protected void DrawLabelsY(Graphics Graphic){
 			if (!parent.CategoryY.Visible) return;
@@ -201,6 +201,7 @@ namespace BrasaTia.Drawing.Chart {
 				y += yOffset;
 				number -= decr;
 			}
+			font.Dispose();
 		}
 		protected void DrawLabelsX(Graphics Graphic) {
 			if (!parent.CategoryX.Visible) return;
@@ -231,6 +232,8 @@ namespace BrasaTia.Drawing.Chart {
 					yy,size.Width,100));
 				x += xOffset;
 			}
+			brush.Dispose();
+			font.Dispose();
 		}
 		protected virtual bool IsPercentage() {
 			return false;
@@ -276,6 +279,7 @@ namespace BrasaTia.Drawing.Chart {
 				Graphic.DrawLine(gridPen,toX1,y,toX2,y);
 				y += gridLineOffset;
 			}
+			gridPen.Dispose();
 		}
 		protected virtual int NumberOfGridLinesX() {
 			return parent.Series.MaximumSerieCount;
@@ -305,6 +309,7 @@ namespace BrasaTia.Drawing.Chart {
 				Graphic.DrawLine(gridPen,x,toY1,x,toY2);
 				x += gridLineOffset;
 			}
+			gridPen.Dispose();
 		}
 		/// <summary>
 		/// Returns a shared pen that a later call with another colour disposes; callers must not

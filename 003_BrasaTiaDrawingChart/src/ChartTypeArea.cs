@@ -58,6 +58,7 @@ namespace BrasaTia.Drawing.Chart {
 		protected override void DrawGraphics(Graphics Graphic) {
 			foreach (area single in areas)
 				single.Draw(Graphic);
+			areas.Clear();
 		}
 	}
 }

@@ -34,7 +34,7 @@ namespace BrasaTia.Drawing.Chart {
 			}
 		}
 		/// <summary>
-		/// Never cleared here, so each Calculate call adds to the bars kept from earlier draws.
+		/// Emptied once drawn, so the next Calculate starts again from no bars.
 		/// </summary>
 		protected ArrayList rectangles;
 		public ChartTypeBar(Chart Parent):base(Parent) {
@@ -72,6 +72,7 @@ namespace BrasaTia.Drawing.Chart {
 		}
 		protected override void DrawGraphics(Graphics Graphic) {
 			foreach (rectangle rect in rectangles) rect.Draw(Graphic);
+			rectangles.Clear();
 		}
 	}
 }

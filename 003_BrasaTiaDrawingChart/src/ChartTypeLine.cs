@@ -37,6 +37,7 @@ namespace BrasaTia.Drawing.Chart {
 		protected override void DrawGraphics(Graphics Graphic) {
 			foreach (line single in lines)
 				single.Draw(Graphic);
+			lines.Clear();
 		}
 	}
 }

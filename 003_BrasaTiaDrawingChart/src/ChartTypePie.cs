@@ -52,6 +52,8 @@ namespace BrasaTia.Drawing.Chart {
 			ChartSerie serie = series.Items[0];
 			// Absolute values give sizes, so a negative value draws like a positive one.
 			float total = serie.TotalAbsValue();
+			// Values that are all zero have no shares to draw.
+			if (total == 0) return;
 			// Degrees per unit; e.g. a total of 40 gives 9 degrees per unit.
 			float angleMult = 360 / total;
 			float currentAngle = 0;
@@ -69,6 +71,7 @@ namespace BrasaTia.Drawing.Chart {
 		protected override void DrawGraphics(Graphics Graphic) {
 			foreach (pie current in pies)
 				current.Draw(Graphic);
+			pies.Clear();
 		}
 	}
 }

@@ -65,6 +65,7 @@ namespace BrasaTia.Drawing.Chart
 		public int IndexOf(ChartValue value) {return List.IndexOf(value);}
 		public void Insert(int index, ChartValue value) 
 		{
+			value.parent=this;
 			List.Insert(index, value); 
 			this.Refresh();
 		}

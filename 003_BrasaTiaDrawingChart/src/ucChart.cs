@@ -82,7 +82,14 @@ namespace BrasaTia.Drawing.Chart
 		public Chart Chart 
 		{ 
 			get {return chart;}
-			set {chart=value;this.Refresh();}
+			set 
+			{
+				// Only the chart shown repaints the control on a change.
+				if (chart!=null) chart.OnRefresh-=new EventHandler(this.pbChart_Resize);
+				chart=value;
+				if (chart!=null) chart.OnRefresh+=new EventHandler(this.pbChart_Resize);
+				this.Refresh();
+			}
 		}
 	}
 }

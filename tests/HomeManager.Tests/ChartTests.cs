@@ -99,6 +99,55 @@ namespace TelreRo.HomeManager.Tests
 		}
 
 		[Fact]
+		public void ADrawerDrawnAgainShowsOnlyTheNewValues()
+		{
+			// 10, 20, 30 in slots of 250, then 10, 20 in slots of 375: x 800 is in no bar the second time.
+			Chart chart = new Chart();
+			chart.Series.Items.Add(new ChartSerie(Color.Red, Color.Red, new float[] {10, 20, 30}));
+			ChartTypeBar drawer = new ChartTypeBar(chart);
+			Bitmap bitmap = new Bitmap(1000, 1000);
+			using (Graphics graphics = Graphics.FromImage(bitmap)) drawer.Draw(bitmap.Size, graphics);
+			Assert.Equal("Red", colorNear(bitmap, 800, 850));
+			ChartValueCollection values = chart.Series.Items[0].Items;
+			values.Remove(values[2]);
+			using (Graphics graphics = Graphics.FromImage(bitmap)) drawer.Draw(bitmap.Size, graphics);
+			Assert.Equal("none", colorNear(bitmap, 800, 850));
+			Assert.Equal("Red", colorNear(bitmap, 700, 850));
+		}
+
+		private class countingChart : ucChart
+		{
+			public int refreshes;
+
+			public override void Refresh()
+			{
+				this.refreshes++;
+				base.Refresh();
+			}
+		}
+
+		[Fact]
+		public void TheControlRepaintsOnChangesToTheChartItShows()
+		{
+			countingChart control = new countingChart();
+			Chart first = control.Chart;
+			control.Chart = new Chart();
+			int refreshes = control.refreshes;
+			first.ChartType = ChartTypes.Pie;
+			Assert.Equal(refreshes, control.refreshes);
+			control.Chart.ChartType = ChartTypes.Pie;
+			Assert.Equal(refreshes + 1, control.refreshes);
+		}
+
+		[Fact]
+		public void PieOfZeroValuesDrawsNoSlice()
+		{
+			Bitmap pie = draw(ChartTypes.Pie, new float[] {0, 0});
+			Assert.Equal("none", colorNear(pie, 525, 475));
+			Assert.Equal("none", colorNear(pie, 700, 475));
+		}
+
+		[Fact]
 		public async Task BarChartOfZeroValuesFinishesDrawing()
 		{
 			// A largest value of 0 has no power of ten to scale by; the chart must still return.
