@@ -141,9 +141,8 @@ namespace TelreRo.HomeManager.DAL
    
         public override int GetHashCode()
         {
-             // Uses Text, which Equals ignores, so equal objects with different Text hash
-             // differently. Throws if Text is null.
-             return (this.Value.GetHashCode() + this.Text.GetHashCode());
+             // Equal entries share their Value, whatever their Text.
+             return this.Value.GetHashCode();
         }
         #endregion
 	}

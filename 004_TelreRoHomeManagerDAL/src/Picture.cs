@@ -145,17 +145,8 @@ namespace TelreRo.HomeManager.DAL
 			// Don't want to double dispose.
 			if(!this.disposed)
 			{
-				// If this is being Disposed then we need to clean up both 
-				// managed and unmanaged resources
-				// If disposing equals true then it dispose both managed and unmanaged resources.
-				if(disposeManagedResources && invalidimagebitmap != null)
-				{
-					// Release managed resources
-					invalidimagebitmap.Dispose();
-					// Clearing the field makes the next InvalidBitmapImage get draw a fresh
-					// placeholder.
-					invalidimagebitmap = null;
-				}
+				// A Picture holds no image of its own: the placeholder that InvalidBitmapImage
+				// gives is shared by every instance and stays for the others.
 			}
 			// Because the flag is set here, later calls to Dispose do nothing.
 			disposed = true;         

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using TelreRo.HomeManager.AL;
 using TelreRo.HomeManager.BL;
 using TelreRo.HomeManager.DAL;
@@ -167,7 +168,10 @@ namespace TelreRo.HomeManager.Tests
 			Assert.Equal(1, pictures.Count);
 			Assert.Equal(0, new InventoryPictures(2).Count);
 			Assert.Equal(1, new InventoryPictures(0).Count);
-			Assert.Same(Picture.InvalidBitmapImage, new Picture(Path.Combine(TestData.NewFolder(), "gone.gif")).InventoryImage);
+			Image placeholder = new Picture(Path.Combine(TestData.NewFolder(), "gone.gif")).InventoryImage;
+			Assert.Same(Picture.InvalidBitmapImage, placeholder);
+			new Picture(jpg).Dispose();
+			Assert.Equal(150, placeholder.Width);
 			Assert.Throws<ApplicationException>(() => new Picture("photo.png"));
 		}
 
@@ -186,6 +190,10 @@ namespace TelreRo.HomeManager.Tests
 			locations.Edit(locations[0]);
 			Assert.Equal(new[] {"Garage", "Kitchen", "Loft"}, new[] {locations[0].Text, locations[1].Text, locations[2].Text});
 			locations.Remove(locations[2]);
+			LookupField kitchen = new LookupField();
+			kitchen.Value = locations[1].Value;
+			kitchen.ValueFieldName = locations[1].ValueFieldName;
+			Assert.Contains(kitchen, new HashSet<LookupField>(locations.Cast<LookupField>()));
 			Assert.Equal(2, new LocationsCollection().Count);
 
 			StatusesCollection statuses = new StatusesCollection();
