@@ -41,11 +41,12 @@ namespace TelreRo.UI.Controls
 		}
 		private void AutoComplete(ComboBox cbo, KeyEventArgs e)
 		{
-			if (e.KeyCode == Keys.Back && cbo.Text.Length >0)
+			if (e.KeyCode == Keys.Back && cbo.Text.Length >0 && MatchFound)
 			{
 				// Drops one more character so Backspace removes a typed character and not just the
-				// highlighted completion.
+				// highlighted completion; with no completion shown, Backspace has removed it already.
 				cbo.Text = cbo.Text.Substring(0,cbo.Text.Length-1);
+				cbo.SelectionStart = cbo.Text.Length;
 			}
 
 			if ((e.KeyCode == Keys.Left) ||

@@ -38,6 +38,7 @@ namespace TelreRo.UI.Controls
 					// numeric mode.
 					if (e.KeyChar != 8 && !Char.IsNumber(e.KeyChar))
 						e.Handled=true;
+					base.OnKeyPress(e);
 					break;
 				case EnforcedDataType.Decimal:
 					// Only one decimal point is accepted: a second '.' is rejected while the text
@@ -48,11 +49,10 @@ namespace TelreRo.UI.Controls
 					}
 					if (e.KeyChar != 8 && e.KeyChar != '.' && !Char.IsNumber(e.KeyChar))
 						e.Handled=true;
+					base.OnKeyPress(e);
 					break;
 
 				case EnforcedDataType.Any:
-					// Only the Any path raises the base KeyPress handler; in the Number and
-					// Decimal modes it is not raised.
 					base.OnKeyPress(e);
 					break;
 
@@ -68,8 +68,11 @@ namespace TelreRo.UI.Controls
 			this.BackColor = focusColor;
 			if (statusbar != null )
 			{
-				// Sets the text of the whole status bar; PanelNumber is not used here.
-				statusbar.Text = statusbartext;
+				// A bar that shows panels shows the hint in panel PanelNumber.
+				if (statusbar.ShowPanels)
+					statusbar.Panels[panelnumber].Text = statusbartext;
+				else
+					statusbar.Text = statusbartext;
 			}
 		}
 		protected override void OnLeave(System.EventArgs e)
@@ -79,7 +82,10 @@ namespace TelreRo.UI.Controls
 			if (statusbar != null )
 			{
 				// Clears the hint on leave so it never outlives the focus of this box.
-				statusbar.Text = string.Empty;
+				if (statusbar.ShowPanels)
+					statusbar.Panels[panelnumber].Text = string.Empty;
+				else
+					statusbar.Text = string.Empty;
 			}
 		}
 		/// <summary>A short summary to describe the field.</summary>

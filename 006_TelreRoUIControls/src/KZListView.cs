@@ -102,8 +102,8 @@ namespace TelreRo.UI.Controls
 		}
 	}
 	/// <summary>
-	/// Compares items by the text of one column: as dates first, then as numbers, else as plain
-	/// strings.
+	/// Compares items by the text of one column: as dates unless both are numbers, then as numbers,
+	/// else as plain strings.
 	/// </summary>
 	class ListViewItemComparer : IComparer 
 	{
@@ -128,13 +128,19 @@ namespace TelreRo.UI.Controls
 			// failed.
 			int returnVal = 99;
 
-			// This is used to sort by Date
+			// This is used to sort by Date; two numbers, such as 1.5 and 1.10, are left to the number
+			// sort below.
+			float number;
 			try{
-				DateTime firstDate =
-					DateTime.Parse( ((ListViewItem)x).SubItems[col].Text,CultureInfo.InvariantCulture);
-				DateTime secondDate =
-					DateTime.Parse(((ListViewItem)y).SubItems[col].Text,CultureInfo.InvariantCulture);
-				returnVal = DateTime.Compare(firstDate, secondDate);
+				if (!float.TryParse(((ListViewItem)x).SubItems[col].Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out number) ||
+					!float.TryParse(((ListViewItem)y).SubItems[col].Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out number))
+				{
+					DateTime firstDate =
+						DateTime.Parse( ((ListViewItem)x).SubItems[col].Text,CultureInfo.InvariantCulture);
+					DateTime secondDate =
+						DateTime.Parse(((ListViewItem)y).SubItems[col].Text,CultureInfo.InvariantCulture);
+					returnVal = DateTime.Compare(firstDate, secondDate);
+				}
 			}
 			catch 
 			{

@@ -39,6 +39,9 @@ namespace TelreRo.HomeManager.Tests
 			box.Text = "ap%";
 			raise(box, "OnKeyUp", new KeyEventArgs(Keys.Back));
 			Assert.Equal("Apple", box.Text);
+			box.Text = "apz";
+			raise(box, "OnKeyUp", new KeyEventArgs(Keys.Back));
+			Assert.Equal(new object[] {"ap", 2}, new object[] {box.Text, box.SelectionStart});
 
 			box.WildCardSearch = true;
 			box.Text = "ap%";
@@ -51,6 +54,9 @@ namespace TelreRo.HomeManager.Tests
 			box.Text = "zz";
 			raise(box, "OnKeyUp", new KeyEventArgs(Keys.Z));
 			Assert.False(box.MatchFound);
+			box.Text = "zq";
+			raise(box, "OnKeyUp", new KeyEventArgs(Keys.Back));
+			Assert.Equal("zq", box.Text);
 			((Form)box.Parent).Close();
 		}
 
@@ -70,6 +76,8 @@ namespace TelreRo.HomeManager.Tests
 			box.StatusBar = status;
 			box.StatusBarText = "Quantity";
 			box.AllowKeysType = EnforcedDataType.Number;
+			int presses = 0;
+			box.KeyPress += delegate { presses++; };
 			Assert.Equal(new[] {true, false, false, true}, new[] {refused(box, 'a'), refused(box, '7'), refused(box, '\b'), refused(box, '.')});
 			box.AllowKeysType = EnforcedDataType.Decimal;
 			box.Text = "1";
@@ -78,6 +86,7 @@ namespace TelreRo.HomeManager.Tests
 			Assert.True(refused(box, '.'));
 			box.AllowKeysType = EnforcedDataType.Any;
 			Assert.False(refused(box, 'x'));
+			Assert.Equal(9, presses);
 
 			raise(box, "OnEnter", EventArgs.Empty);
 			Assert.Equal(box.FocusColor, box.BackColor);
@@ -85,6 +94,12 @@ namespace TelreRo.HomeManager.Tests
 			raise(box, "OnLeave", EventArgs.Empty);
 			Assert.Equal(box.NormalColor, box.BackColor);
 			Assert.Equal(string.Empty, status.Text);
+			status.ShowPanels = true;
+			status.Panels.Add("Ready");
+			status.Panels.Add(string.Empty);
+			box.PanelNumber = 1;
+			raise(box, "OnEnter", EventArgs.Empty);
+			Assert.Equal("Quantity", status.Panels[1].Text);
 			((Form)box.Parent).Close();
 		}
 
@@ -115,6 +130,10 @@ namespace TelreRo.HomeManager.Tests
 			Assert.Equal("100,10,9.5", column(list, 1));
 			raise(list, "OnColumnClick", new ColumnClickEventArgs(2));
 			Assert.Equal("apple,fig,pear", column(list, 2));
+			list.Items[0].SubItems[1].Text = "1.5";
+			list.Items[1].SubItems[1].Text = "1.10";
+			raise(list, "OnColumnClick", new ColumnClickEventArgs(1));
+			Assert.Equal("1.10,1.5,100", column(list, 1));
 			Assert.Equal(new[] {list.EvenColor, list.OddColor, list.EvenColor}, new[] {list.Items[0].BackColor, list.Items[1].BackColor, list.Items[2].BackColor});
 			((Form)list.Parent).Close();
 		}
