@@ -76,7 +76,7 @@ namespace TelreRo.HomeManager.AL
 				// Writes the program's supported version as text into the row named 'Version'. If
 				// no such row exists, nothing is updated and no error is raised.
 				string queryString = "UPDATE tblServerProperties SET tblServerProperties.spValue = '"
-					+ App.SupportedSchemaVersion.ToString() + "' WHERE (((tblServerProperties.spName)='Version'));";
+					+ App.SupportedSchemaVersion.ToString(System.Globalization.CultureInfo.InvariantCulture) + "' WHERE (((tblServerProperties.spName)='Version'));";
 				myConnection = new OleDbConnection(connectionstring);
 				myConnection.Open();
 				OleDbCommand myCommand = new OleDbCommand(queryString, myConnection);

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using TelreRo.HomeManager.AL;
 using TelreRo.HomeManager.BL;
 using TelreRo.HomeManager.DAL;
@@ -215,7 +217,17 @@ namespace TelreRo.HomeManager.Tests
 			{
 				Assert.Equal(2.0f, database.SchemaVersion);
 			}
-			DatabaseUpdate.Update(file, 2.0f);
+			// Under a culture whose decimal separator is a comma, the version is still written as 2.2.
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				DatabaseUpdate.Update(file, 2.0f);
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
 			using (HMDatabase database = new HMDatabase(file))
 			{
 				Assert.Equal(App.SupportedSchemaVersion, database.SchemaVersion);
