@@ -67,7 +67,9 @@ namespace TelreRo.HomeManager
 				bg.Text = ("Appraisal Chart");
 
 				currentGraph = bg;
+				Image previous = pictureBox1.Image;
 				pictureBox1.Image = GraphRenderer.DrawGraph(currentGraph);
+				if (previous != null) previous.Dispose();
 			}
 			catch{}
 		}

@@ -79,6 +79,7 @@ namespace TelreRo.HomeManager
 			{
 				if( components != null )
 					components.Dispose();
+				Application.Idle -= new EventHandler(Application_Idle);
 			}
 			base.Dispose( disposing );
 		}

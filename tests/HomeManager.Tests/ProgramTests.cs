@@ -129,6 +129,17 @@ namespace TelreRo.HomeManager.Tests
 		}
 
 		[Fact]
+		public void ADisposedAppraisalListNoLongerTakesIdlePasses()
+		{
+			TestData.NewDataFile(TestData.Seed);
+			AppraisalListControl control = new AppraisalListControl();
+			control.Dispose();
+			Field<Button>(control, "btnDelete").Enabled = true;
+			Application.RaiseIdle(EventArgs.Empty);
+			Assert.True(Field<Button>(control, "btnDelete").Enabled);
+		}
+
+		[Fact]
 		public void ChartControlDrawsTheAppraisalsAsBars()
 		{
 			TestData.NewDataFile(TestData.Seed);
