@@ -43,7 +43,7 @@ namespace BrasaTia.Drawing.Chart
 			this.pbChart.TabIndex = 0;
 			this.pbChart.TabStop = false;
 			this.pbChart.Resize += new System.EventHandler(this.pbChart_Resize);
-			this.pbChart.Paint += new System.Windows.Forms.PaintEventHandler(this.pictureBox1_Paint);
+			this.pbChart.Paint += new System.Windows.Forms.PaintEventHandler(this.pbChart_Paint);
 			// 
 			// ucChart
 			// 
@@ -64,7 +64,7 @@ namespace BrasaTia.Drawing.Chart
 			chart.OnRefresh+=new EventHandler(this.pbChart_Resize);
 		}
 
-		private void pictureBox1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		private void pbChart_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			// The setter accepts null, so this is guarded. The picture box size is the drawing
 			// area.

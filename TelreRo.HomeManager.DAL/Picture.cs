@@ -85,14 +85,14 @@ namespace TelreRo.HomeManager.DAL
 					int fsize = 4;
 					Pen p = new Pen(System.Drawing.Color.Black,fsize);
 
-					int words = 10;
-					Font ftype = new Font("Arial",words);
+					int fontsize = 10;
+					Font ftype = new Font("Arial",fontsize);
 					SolidBrush fcolor = new SolidBrush(c);
 					SolidBrush fblack = new SolidBrush(Color.Black);
 
 					// The text starts at x = 4 and y = 75 - 10 = 65, near the vertical middle of
 					// the 150-pixel bitmap.
-					g.DrawString("Picture Not Available",ftype,fblack,fsize,75-words);
+					g.DrawString("Picture Not Available",ftype,fblack,fsize,75-fontsize);
 					
 					invalidimagebitmap = b;
 					g.Dispose();

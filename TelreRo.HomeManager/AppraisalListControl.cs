@@ -41,8 +41,6 @@ namespace TelreRo.HomeManager
 		public AppraisalListControl()
 		{
 			InitializeComponent();
-			string execPath = Application.ExecutablePath;
-			execPath = execPath.ToLower(CultureInfo.InvariantCulture);
 			// The collection is loaded and the idle handler hooked only when not hosted by
 			// devenv.exe, i.e. outside the designer.
 			if(Application.ExecutablePath.ToLower(CultureInfo.InvariantCulture).IndexOf("devenv.exe") == -1)
@@ -110,7 +108,7 @@ namespace TelreRo.HomeManager
 			this.btnNew.Size = new System.Drawing.Size(64, 23);
 			this.btnNew.TabIndex = 1;
 			this.btnNew.Text = "New";
-			this.btnNew.Click += new System.EventHandler(this.button1_Click);
+			this.btnNew.Click += new System.EventHandler(this.btnNew_Click);
 			// 
 			// lstAppraisalList
 			// 
@@ -161,7 +159,7 @@ namespace TelreRo.HomeManager
 			// 
 			this.newAppraisalMenu.Index = 0;
 			this.newAppraisalMenu.Text = "New";
-			this.newAppraisalMenu.Click += new System.EventHandler(this.menuItem1_Click);
+			this.newAppraisalMenu.Click += new System.EventHandler(this.newAppraisalMenu_Click);
 			// 
 			// EditAppraisalMenu
 			// 
@@ -197,7 +195,7 @@ namespace TelreRo.HomeManager
 		}
 		#endregion
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void btnNew_Click(object sender, System.EventArgs e)
 		{
 			using (AppraisalItemForm appraisalitem = new AppraisalItemForm())
 			{
@@ -211,9 +209,9 @@ namespace TelreRo.HomeManager
 			}
 		}
 
-		private void menuItem1_Click(object sender, System.EventArgs e)
+		private void newAppraisalMenu_Click(object sender, System.EventArgs e)
 		{
-			this.button1_Click(this.newAppraisalMenu, null);
+			this.btnNew_Click(this.newAppraisalMenu, null);
 		}
 
 		private void lstAppraisalList_DoubleClick(object sender, System.EventArgs e)
