@@ -93,7 +93,7 @@ namespace BrasaTia.Drawing.Chart
 
 		public void CopyTo(ChartCategory[] array, int index)
 		{
-			((ICollection)(List)).CopyTo(array, index);
+			List.CopyTo(array, index);
 		}
 
 		public int IndexOf(ChartCategory value)

@@ -77,7 +77,7 @@ namespace BrasaTia.Drawing.Chart
 	    
 		public void CopyTo(ChartSerie[] array, int index)
 		{
-			((ICollection)(List)).CopyTo(array, index);
+			List.CopyTo(array, index);
 		}
 
 		public int IndexOf(ChartSerie value)

@@ -165,8 +165,8 @@ namespace BrasaTia.Drawing.Chart {
 		protected void DrawLabelsPercentageY(Graphics Graphic) {
 			if (!parent.CategoryY.Visible) return;
 			// Eleven labels from 100% down to 0%, one every tenth of the height.
-			float yOffset = Convert.ToSingle(GraphHeigth / 10);
-			float y = Convert.ToSingle(TopMargin);
+			float yOffset = GraphHeigth / 10;
+			float y = TopMargin;
 			Brush brush = CurrentBrush(parent.CategoryY.ForeColor);
 			Font font = new Font("Arial",9);
 			int number = 100;
@@ -174,7 +174,7 @@ namespace BrasaTia.Drawing.Chart {
 				string text = number.ToString()+"%";
 				SizeF size = Graphic.MeasureString(text,font);
 				float yy = y - size.Height/2;
-				Graphic.DrawString(text,font,brush,new RectangleF(Convert.ToSingle(LeftMargin-size.Width),yy,size.Width,size.Height));
+				Graphic.DrawString(text,font,brush,new RectangleF(LeftMargin-size.Width,yy,size.Width,size.Height));
 				y += yOffset;
 				number -= 10;
 			}
@@ -184,8 +184,8 @@ namespace BrasaTia.Drawing.Chart {
 			if (!parent.CategoryY.Visible) return;
 			int nrOfLabels = niceNrOfLabels;
 			if (nrOfLabels == 0) return;
-			float yOffset = Convert.ToSingle(GraphHeigth / nrOfLabels);
-			float y = Convert.ToSingle(TopMargin);
+			float yOffset = GraphHeigth / nrOfLabels;
+			float y = TopMargin;
 			Brush brush = CurrentBrush(parent.CategoryY.ForeColor);
 			Font font = new Font("Arial",18);
 			int number = niceMax;
@@ -197,7 +197,7 @@ namespace BrasaTia.Drawing.Chart {
 				string text = (number * niceMult).ToString();
 				SizeF size = Graphic.MeasureString(text,font);
 				float yy = y - size.Height/2;
-				Graphic.DrawString(text,font,brush,new RectangleF(Convert.ToSingle(LeftMargin-size.Width),yy,size.Width,size.Height));
+				Graphic.DrawString(text,font,brush,new RectangleF(LeftMargin-size.Width,yy,size.Width,size.Height));
 				y += yOffset;
 				number -= decr;
 			}
@@ -209,9 +209,9 @@ namespace BrasaTia.Drawing.Chart {
 			int nrOfLabels = NumberOfGridLinesX();
 			if (nrOfLabels == 0) return;
 			int serieLength = parent.Series.MaximumSerieCount;
-			float xOffset = Convert.ToSingle(GraphWidth / nrOfLabels);
-			float x = Convert.ToSingle(LeftMargin);
-			float yy = Convert.ToSingle(10 + GraphBottom);
+			float xOffset = GraphWidth / nrOfLabels;
+			float x = LeftMargin;
+			float yy = 10 + GraphBottom;
 			Brush brush = new SolidBrush(parent.CategoryX.ForeColor);
 			Font font = new Font("Arial",18);
 			foreach (ChartCategory category in parent.CategoryX.Items) {
@@ -254,8 +254,8 @@ namespace BrasaTia.Drawing.Chart {
 		}
 		protected void DrawGridLinesY(Graphics Graphic, int nrOfGridLines){
 			if (nrOfGridLines == 0) return;
-			float gridLineOffset = Convert.ToSingle(GraphHeigth / nrOfGridLines);
-			float y = Convert.ToSingle(TopMargin);
+			float gridLineOffset = GraphHeigth / nrOfGridLines;
+			float y = TopMargin;
 			float toX2 = 0;
 			float toX1 = 0;
 			// Small draws only tick marks at the axis; Few and Many both draw across the whole
@@ -263,13 +263,13 @@ namespace BrasaTia.Drawing.Chart {
 			switch (parent.CategoryY.GridLineStyle) {
 				case ChartGridLineStyle.None: return;
 				case ChartGridLineStyle.Small: 
-					toX2 = Convert.ToSingle(LeftMargin);
-					toX1 = Convert.ToSingle(LeftMargin)-5;
+					toX2 = LeftMargin;
+					toX1 = LeftMargin-5;
 					break;
 				case ChartGridLineStyle.Few:
 				case ChartGridLineStyle.Many: 
-					toX2 = Convert.ToSingle(LeftMargin + GraphWidth);
-					toX1 = Convert.ToSingle(LeftMargin)-5;
+					toX2 = LeftMargin + GraphWidth;
+					toX1 = LeftMargin-5;
 					break;
 			}
 			Pen gridPen = new Pen(parent.CategoryY.GridLineColor);
@@ -287,20 +287,20 @@ namespace BrasaTia.Drawing.Chart {
 		protected void DrawGridLinesX(Graphics Graphic){
 			int nrOfGridLines = NumberOfGridLinesX();
 			if (nrOfGridLines == 0) return;
-			float gridLineOffset = Convert.ToSingle(GraphWidth / nrOfGridLines);
-			float x = Convert.ToSingle(LeftMargin);
+			float gridLineOffset = GraphWidth / nrOfGridLines;
+			float x = LeftMargin;
 			float toY1 = 0;
 			float toY2 = 0;
 			switch (parent.CategoryX.GridLineStyle) {
 				case ChartGridLineStyle.None: return;
 				case ChartGridLineStyle.Small: 
-					toY1 = Convert.ToSingle(GraphBottom);
-					toY2 = Convert.ToSingle(GraphBottom)+5;
+					toY1 = GraphBottom;
+					toY2 = GraphBottom+5;
 					break;
 				case ChartGridLineStyle.Few:
 				case ChartGridLineStyle.Many: 
-					toY1 = Convert.ToSingle(TopMargin);
-					toY2 = Convert.ToSingle(GraphBottom)+5;
+					toY1 = TopMargin;
+					toY2 = GraphBottom+5;
 					break;
 			}
 			Pen gridPen = new Pen(parent.CategoryX.GridLineColor);

@@ -49,8 +49,8 @@ namespace BrasaTia.Drawing.Chart {
 			// read later.
 			max = GetNiceMax(max);			
 			int nrOfSeries = series.Items.Count;
-			float widthPartition = (float)GraphWidth / series.MaximumSerieCount;
-			float heightMult = (float)GraphHeigth / max;
+			float widthPartition = GraphWidth / series.MaximumSerieCount;
+			float heightMult = GraphHeigth / max;
 			// Leaves room for two extra bar widths per category; e.g. 3 series give each bar a
 			// fifth of the slot.
 			float width = widthPartition / (series.Items.Count + 2);

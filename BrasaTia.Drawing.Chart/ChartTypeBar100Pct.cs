@@ -13,14 +13,14 @@ namespace BrasaTia.Drawing.Chart {
 		}
 		protected override void Calculate(System.Drawing.Graphics Graphic) {
 			ChartSeries series = parent.Series;			
-			float widthPartition = (float)GraphWidth / series.MaximumSerieCount;
+			float widthPartition = GraphWidth / series.MaximumSerieCount;
 			float width = widthPartition / 3;
 			float x = LeftMargin + width;
 			float xOff = x;
 			for (int i = 0;i<series.MaximumSerieCount;i++) {
 				// Scales each column on its own so its stack fills the full height; a zero total
 				// divides by zero here.
-				float heightMult = (float)GraphHeigth / series.StackedValue(i);
+				float heightMult = GraphHeigth / series.StackedValue(i);
 				float heigthOffset = 0;
 				// Series shorter than this column are left out of it.
 				foreach (ChartSerie serie in series.Items) if (serie.Items.Count > i) {

@@ -14,8 +14,8 @@ namespace BrasaTia.Drawing.Chart {
 			if (!series.MinMaxStackedValue(out min,out max)) return;
 			max = GetNiceMax(max);			
 			int nrOfSeries = series.Items.Count;
-			float widthPartition = (float)GraphWidth / series.MaximumSerieCount;
-			float heightMult = (float)GraphHeigth / max;
+			float widthPartition = GraphWidth / series.MaximumSerieCount;
+			float heightMult = GraphHeigth / max;
 			// Bar takes the middle third of its slot, with a third left empty on each side.
 			float width = widthPartition / 3;
 			float x = LeftMargin + width;

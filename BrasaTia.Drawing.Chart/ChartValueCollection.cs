@@ -61,7 +61,7 @@ namespace BrasaTia.Drawing.Chart
 			}
 		}
 		public bool Contains(ChartValue value) {return List.Contains(value);}
-		public void CopyTo(ChartValue[] array, int index) {((ICollection)List).CopyTo(array, index);}
+		public void CopyTo(ChartValue[] array, int index) {List.CopyTo(array, index);}
 		public int IndexOf(ChartValue value) {return List.IndexOf(value);}
 		public void Insert(int index, ChartValue value) 
 		{

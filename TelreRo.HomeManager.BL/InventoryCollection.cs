@@ -130,12 +130,12 @@ namespace TelreRo.HomeManager.BL
 		#region List Implementation Methods
 		public void CopyTo(InventorySummaryItem[] array, int index) 
 		{
-			((ICollection)this.List).CopyTo(array, index);
+			this.List.CopyTo(array, index);
 		}
 
 		public object SyncRoot 
 		{
-			get {return ((ICollection)this.List).SyncRoot;}
+			get {return this.List.SyncRoot;}
 		}
 
 		public bool IsReadOnly
@@ -153,7 +153,7 @@ namespace TelreRo.HomeManager.BL
 		{
 			// Add writes the row; the item then moves from the end of the list to index.
 			this.InnerList.RemoveAt(this.Add(value));
-			this.List.Insert(index, (object) value);
+			this.List.Insert(index, value);
 		}
 
 		public void Remove(InventorySummaryItem value) 
@@ -162,7 +162,7 @@ namespace TelreRo.HomeManager.BL
 			{
 				throw new ArgumentNullException("value");
 			}
-			this.List.Remove((object) value);
+			this.List.Remove(value);
 			// Expects AssetId to match a row, and puts the id into the filter as a bare number.
 			// Delete marks the row so that Save can act on it.
 			DataRow[] rows = this.inventorylistdataset.Tables[0].Select("AssetID = " + value.AssetId);
@@ -171,7 +171,7 @@ namespace TelreRo.HomeManager.BL
 
 		public bool Contains(InventorySummaryItem value) 
 		{
-			return this.List.Contains((object) value);
+			return this.List.Contains(value);
 		}
 
 		public void Clear() 
@@ -183,7 +183,7 @@ namespace TelreRo.HomeManager.BL
 
 		public int IndexOf(InventorySummaryItem value) 
 		{
-			return this.List.IndexOf((object) value);
+			return this.List.IndexOf(value);
 		}
 
 		public int Add(InventorySummaryItem value) 
@@ -204,7 +204,7 @@ namespace TelreRo.HomeManager.BL
 			value.drinventorysummaryitem = newrow;
 
 			// Return the item to the list.
-			return this.List.Add((object) value);
+			return this.List.Add(value);
 		}
 
 		public bool IsFixedSize 

@@ -134,12 +134,12 @@ namespace TelreRo.HomeManager.BL
 		#region List Implementation Methods
 		public void CopyTo(RepairItem[] array, int index) 
 		{
-			((ICollection)this.List).CopyTo(array, index);
+			this.List.CopyTo(array, index);
 		}
 
 		public object SyncRoot 
 		{
-			get {return ((ICollection)this.List).SyncRoot;}
+			get {return this.List.SyncRoot;}
 		}
 
 		public bool IsReadOnly
@@ -157,7 +157,7 @@ namespace TelreRo.HomeManager.BL
 		{
 			// Add writes the row; the item then moves from the end of the list to index.
 			this.InnerList.RemoveAt(this.Add(value));
-			this.List.Insert(index, (object) value);
+			this.List.Insert(index, value);
 		}
 
 		public void Remove(RepairItem value) 
@@ -166,7 +166,7 @@ namespace TelreRo.HomeManager.BL
 			{
 				throw new ArgumentNullException("value");
 			}
-			this.List.Remove((object) value);
+			this.List.Remove(value);
 			// Expects RepairId to match a row, and puts the id into the filter as a bare number.
 			// Delete marks the row so that Save can act on it.
 			DataRow[] rows = this.repairlogdataset.Tables[0].Select("RepairID = " + value.RepairId);
@@ -175,7 +175,7 @@ namespace TelreRo.HomeManager.BL
 
 		public bool Contains(RepairItem value) 
 		{
-			return this.List.Contains((object) value);
+			return this.List.Contains(value);
 		}
 
 		public void Clear() 
@@ -186,7 +186,7 @@ namespace TelreRo.HomeManager.BL
 
 		public int IndexOf(RepairItem value) 
 		{
-			return this.List.IndexOf((object) value);
+			return this.List.IndexOf(value);
 		}
 
 		public int Add(RepairItem value) 
@@ -218,7 +218,7 @@ namespace TelreRo.HomeManager.BL
 			value.drrepairitem = newrow;
 			
 			// Return the item to the list.
-			return this.List.Add((object) value);
+			return this.List.Add(value);
 		}
 
 		public bool IsFixedSize 

@@ -111,12 +111,12 @@ namespace TelreRo.HomeManager.BL
 		#region List Implementation Methods
 		public void CopyTo(Residence[] array, int index) 
 		{
-			((ICollection)this.List).CopyTo(array, index);
+			this.List.CopyTo(array, index);
 		}
 
 		public object SyncRoot 
 		{
-			get {return ((ICollection)this.List).SyncRoot;}
+			get {return this.List.SyncRoot;}
 		}
 
 		public bool IsReadOnly

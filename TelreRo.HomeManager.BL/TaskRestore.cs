@@ -65,7 +65,7 @@ namespace TelreRo.HomeManager.BL
 			// Keep reading zip file entries until we find the db.
 
 
-			ZipInputStream inputstream	=	new ZipInputStream(File.OpenRead(source.BackupFile.FullName)) ; ;
+			ZipInputStream inputstream	=	new ZipInputStream(File.OpenRead(source.BackupFile.FullName)) ;
 
 			ZipEntry entry ;
 			// Keep getting the next file entry...
